@@ -47,6 +47,11 @@ public class EditorTests : IDisposable
 		return list.Select(m => m.iID).ToArray();
 	}
 
+	static List<Cuestionario>[] QuestionnaireLists(MainScript main)
+	{
+		return new[] { main.preSesionList, main.postSesionList, main.preList, main.postList, main.seguimientoList };
+	}
+
 	// Every plan list with what SendData writes of it.
 	static string Lists(MainScript main)
 	{
@@ -120,7 +125,7 @@ public class EditorTests : IDisposable
 		{
 			Drag(host, "1700 1060", target);
 		}
-		foreach (List<Cuestionario> list in new[] { main.preSesionList, main.postSesionList, main.preList, main.postList, main.seguimientoList })
+		foreach (List<Cuestionario> list in QuestionnaireLists(main))
 		{
 			Assert.Equal("Satisfaccion", list.Last().longName);
 		}
@@ -151,7 +156,7 @@ public class EditorTests : IDisposable
 		{
 			Click(host, arrow);
 		}
-		foreach (List<Cuestionario> list in new[] { main.preSesionList, main.postSesionList, main.preList, main.postList, main.seguimientoList })
+		foreach (List<Cuestionario> list in QuestionnaireLists(main))
 		{
 			Assert.Equal(new[] { 2, 1 }, Ids(list));
 		}
@@ -201,15 +206,16 @@ public class EditorTests : IDisposable
 	{
 		Host host = Host.DragDrop();
 		FieldInfo square = typeof(drag_drop).GetField("r_drageado", BindingFlags.NonPublic | BindingFlags.Instance);
+		Func<(float, float)> position = () => { Rect r = (Rect)square.GetValue(host.square); return (r.x, r.y); };
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
 			Drag(host, "20 20", "200 200");
-			Assert.Equal((175f, 175f), (((Rect)square.GetValue(host.square)).x, ((Rect)square.GetValue(host.square)).y));
+			Assert.Equal((175f, 175f), position());
 			Drag(host, "190 190", "400 400");
-			Assert.Equal((10f, 10f), (((Rect)square.GetValue(host.square)).x, ((Rect)square.GetValue(host.square)).y));
+			Assert.Equal((10f, 10f), position());
 		}
 		finally
 		{
