@@ -275,11 +275,11 @@ public class EditorTests : IDisposable
 		Host first = Host.Editor(PlanFile);
 		Player.Quit();
 		string[] data = File.ReadAllLines(PlanFile);
-		Host again = Host.Editor(null);
-		again.net.ReadModules(data[0]);
-		again.net.ReadQuestions(data[1]);
-		again.net.ReadEstadoModulos(data[2]);
-		again.net.ReadData(first.saved);
+		data[3] = first.saved;
+		string savedFile = Path.GetTempFileName();
+		File.WriteAllLines(savedFile, data);
+		Host again = Host.Editor(savedFile);
+		File.Delete(savedFile);
 		Assert.Equal(Lists(first.main), Lists(again.main));
 	}
 
