@@ -75,7 +75,7 @@ public class Host
 	public bool Step(string line)
 	{
 		string[] words = line.Split(' ');
-		if (words.Length > 2)
+		if (words.Length > 2 && words[0] != "type")
 		{
 			pointer = new Vector2(int.Parse(words[1]), int.Parse(words[2]));
 		}
