@@ -872,7 +872,7 @@ public class MainScript : MonoBehaviour
 			GUI.EndScrollView();
 			if (dat.IsEnabled())
 			{
-				Rect rPost = new Rect(30 + act,desIncIzq+tam+2*tamIncDcha-10, 80, tamIndModulo);
+				Rect rPost = new Rect(30 + act,desIncIzq+tamIndModulo+tam+2*tamIncDcha-10, 80, tamIndModulo);
 				Rect rPruPost = new Rect(rectModulosSesion.x + rPost.x, rectModulosSesion.y + rPost.y+20, rPost.width, rPost.height);
 				if (selectedCuestionario != null)
 				{
@@ -892,16 +892,16 @@ public class MainScript : MonoBehaviour
 				{
 					GUI.Box(rPost, string.Empty, "BoxPrePostModulo");
 				}
-				GUI.Label(new Rect(38 + act, desIncIzq+tam+2*tamIncDcha-10, 80, tamIndModulo), "Post-Modulo");
+				GUI.Label(new Rect(38 + act, desIncIzq+tamIndModulo+tam+2*tamIncDcha-10, 80, tamIndModulo), "Post-Modulo");
 			}
 			else
 			{
-				GUI.Box(new Rect(30 + act, desIncIzq+tam+2*tamIncDcha, 80,tamIndModulo), string.Empty, guiDisabledBox);
-				GUI.Label(new Rect(32 + act, desIncIzq+tam+2*tamIncDcha, 80, tamIndModulo), "Post-Modulo", guiDisabledLabel);
+				GUI.Box(new Rect(30 + act, desIncIzq+tamIndModulo+tam+2*tamIncDcha, 80,tamIndModulo), string.Empty, guiDisabledBox);
+				GUI.Label(new Rect(32 + act, desIncIzq+tamIndModulo+tam+2*tamIncDcha, 80, tamIndModulo), "Post-Modulo", guiDisabledLabel);
 			}
-			// The post area starts below the module box at desIncIzq+tam+2*tamIncDcha. When
+			// The post area starts below the module box at desIncIzq+tamIndModulo+tam+2*tamIncDcha. When
 			// enabled, its frame is drawn 10px higher than the scroll view inside it.
-			dat.scrollPost = GUI.BeginScrollView(new Rect(30 + act,desIncIzq+tam+2*tamIncDcha+14, 85, tamIndModulo-30), dat.scrollPost, new Rect(0, 0, 60, dat.postList.Count * 19));
+			dat.scrollPost = GUI.BeginScrollView(new Rect(30 + act,desIncIzq+tamIndModulo+tam+2*tamIncDcha+14, 85, tamIndModulo-30), dat.scrollPost, new Rect(0, 0, 60, dat.postList.Count * 19));
 			j = 0;
 			foreach (Cuestionario d in dat.postList)
 			{

@@ -470,11 +470,11 @@ public class NetFunctions : MonoBehaviour {
             data += (cuest.iID + "," + strTipo + "," + cuest.strValor + ";");
         }
         data += "%";
-        // Each module id is followed by ',', matching the comma split ReadData uses for this
-        // section.
+        // Each module id, with "#0" when disabled, is followed by ',', matching the comma split
+        // ReadData uses for this section.
         foreach (Modulo mod in scrMain.sesionList0)
         {
-            data += (mod.iID + ",");
+            data += (mod.iID + (mod.IsEnabled() ? "" : "#0") + ",");
         }
         // The closing '%' adds an empty eighth section, which ReadData never reads.
         data += "%";

@@ -98,7 +98,7 @@ public class EditorTests : IDisposable
 		Host host = Host.Editor(PlanFile);
 		Assert.False(host.Step("quit"));
 		Player.Quit();
-		Assert.Equal("100,T,30;101,S,-1;%102;%100,#100#101,$102,#101#103,$%103;%101,T,7;%100,S,-1;103,T,15;%102,103,%", host.saved);
+		Assert.Equal("100,T,30;101,S,-1;%102;%100,#100#101,$102,#101#103,$%103;%101,T,7;%100,S,-1;103,T,15;%102,103#0,%", host.saved);
 	}
 
 	[Fact]
@@ -170,14 +170,16 @@ public class EditorTests : IDisposable
 		Host host = Host.Editor(PlanFile);
 		MainScript main = host.main;
 		Modulo first = main.sesionList[0];
-		// the first pre-session entry, the first module's pre entry, the first treatment module
-		foreach (string button in new[] { "908 48", "485 342", "500 528" })
+		// the first pre-session entry, the first module's pre and post entries (the post list lies
+		// below the module box), the first treatment module
+		foreach (string button in new[] { "908 48", "485 342", "485 612", "500 528" })
 		{
 			Click(host, button);
 			Click(host, Si);
 		}
 		Assert.Equal(new[] { 101 }, Ids(main.preSesionList));
 		Assert.Empty(first.preList);
+		Assert.Empty(first.postList);
 		Assert.Equal(new[] { 101 }, Ids(main.sesionList));
 	}
 
