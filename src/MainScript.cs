@@ -535,22 +535,22 @@ public class MainScript : MonoBehaviour
 			// Insert(act-1) and Insert(act+1) stay within range after the Remove.
 			if (act > 0 && GUI.Button(new Rect(18, ind + 8, 12, 10), string.Empty, "BtUp"))
 			{
-				preSesionList.Remove(dat as Cuestionario);
-				preSesionList.Insert(act-1, dat as Cuestionario);
+				preSesionList.Remove(dat);
+				preSesionList.Insert(act-1, dat);
 				// break is needed because the list was changed inside its own foreach. Continuing
 				// would make the enumerator throw InvalidOperationException.
 				break;
 			}
 			if (act < preSesionList.Count-1 && GUI.Button(new Rect(18, ind + 18, 12, 10), string.Empty, "BtDown"))
 			{
-				preSesionList.Remove(dat as Cuestionario);
-				preSesionList.Insert(act+1, dat as Cuestionario);
+				preSesionList.Remove(dat);
+				preSesionList.Insert(act+1, dat);
 				break;
 			}
 			if (GUI.Button(new Rect(rectPreSesion.width * 0.9f, ind + 12, 12, 13), string.Empty, "BtBorrar"))
 			{
 				listaCuestionarioActual=preSesionList;
-                cuestionarioActual = dat as Cuestionario;
+                cuestionarioActual = dat;
 				boolBorrandoCuestionario =true;
 				// Deletion is only requested here. The entry stays until the modal confirms it,
 				// and that happens outside this loop.
@@ -592,14 +592,14 @@ public class MainScript : MonoBehaviour
 
 			if (act > 0 && GUI.Button(new Rect(10, ind + 5, 12, 10), string.Empty,"BtUp"))
 			{
-				postSesionList.Remove(dat as Cuestionario);
-				postSesionList.Insert(act-1, dat as Cuestionario);
+				postSesionList.Remove(dat);
+				postSesionList.Insert(act-1, dat);
 				break;
 			}
 			if (act < postSesionList.Count-1 && GUI.Button(new Rect(10, ind + 15, 12, 10), string.Empty,"BtDown"))
 			{
-				postSesionList.Remove(dat as Cuestionario);
-				postSesionList.Insert(act+1, dat as Cuestionario);
+				postSesionList.Remove(dat);
+				postSesionList.Insert(act+1, dat);
 				break;
 			}
 			// Uses rectPreSesion's width for placement. The pre and post session windows have the
@@ -607,7 +607,7 @@ public class MainScript : MonoBehaviour
 			if (GUI.Button(new Rect(rectPreSesion.width * 0.9f, ind + 12, 12, 13), string.Empty,"BtBorrar"))
 			{
 				listaCuestionarioActual=postSesionList;
-                cuestionarioActual = dat as Cuestionario;
+                cuestionarioActual = dat;
 				boolBorrandoCuestionario =true;
 				break;
 			}
@@ -641,20 +641,20 @@ public class MainScript : MonoBehaviour
 			GUI.Box(new Rect(rectPre.width * 0.2f, 5 + ind, 90, 22), aux, "BoxEvaluacionPrePost");
 			if (act > 0 && GUI.Button(new Rect(8,ind + 5, 12, 10), string.Empty,"BtUp"))
 			{
-				preList.Remove(dat as Cuestionario);
-				preList.Insert(act-1, dat as Cuestionario);
+				preList.Remove(dat);
+				preList.Insert(act-1, dat);
                 break;
             }
 			if (act < preList.Count-1 && GUI.Button(new Rect(8,ind + 15, 12, 10), string.Empty,"BtDown"))
 			{
-				preList.Remove(dat as Cuestionario);
-				preList.Insert(act+1, dat as Cuestionario);
+				preList.Remove(dat);
+				preList.Insert(act+1, dat);
                 break;
             }
 			if (GUI.Button(new Rect(rectPre.width * 0.8f, ind + 10, 12, 13), string.Empty, "BtBorrar"))
 			{
 				listaCuestionarioActual=preList;
-                cuestionarioActual = dat as Cuestionario;
+                cuestionarioActual = dat;
 				boolBorrandoCuestionario =true;
 				break;
 			}
@@ -678,20 +678,20 @@ public class MainScript : MonoBehaviour
 			GUI.Box(new Rect(rectPre.width * 0.2f, 5 + ind, 90, 22), aux, "BoxEvaluacionPrePost");
 			if (act > 0 && GUI.Button(new Rect(8,ind + 5, 12, 10), string.Empty,"BtUp"))
 			{
-				postList.Remove(dat as Cuestionario);
-				postList.Insert(act-1, dat as Cuestionario);
+				postList.Remove(dat);
+				postList.Insert(act-1, dat);
                 break;
             }
 			if (act < postList.Count-1 && GUI.Button(new Rect(8,ind + 15, 12, 10), string.Empty,"BtDown"))
 			{
-				postList.Remove(dat as Cuestionario);
-				postList.Insert(act+1, dat as Cuestionario);
+				postList.Remove(dat);
+				postList.Insert(act+1, dat);
                 break;
             }
 			if (GUI.Button(new Rect(rectPost.width * 0.8f, ind + 10, 12, 13), string.Empty, "BtBorrar"))
 			{
 				listaCuestionarioActual=postList;
-                cuestionarioActual = dat as Cuestionario;
+                cuestionarioActual = dat;
 				boolBorrandoCuestionario =true;
                 break;
             }
@@ -719,20 +719,20 @@ public class MainScript : MonoBehaviour
             //para la subida y la bajada en la lista
 			if (act > 0 && GUI.Button(new Rect(12, ind + 5, 12, 10), string.Empty, "BtUp"))
 			{
-				seguimientoList.Remove(dat as Cuestionario);
-				seguimientoList.Insert(act-1, dat as Cuestionario);
+				seguimientoList.Remove(dat);
+				seguimientoList.Insert(act-1, dat);
                 break;
             }
 			if (act < seguimientoList.Count-1 && GUI.Button(new Rect(12, ind + 20, 12, 10), string.Empty, "BtDown"))
 			{
-				seguimientoList.Remove(dat as Cuestionario);
-				seguimientoList.Insert(act+1, dat as Cuestionario);
+				seguimientoList.Remove(dat);
+				seguimientoList.Insert(act+1, dat);
                 break;
             }
 			if (GUI.Button(new Rect(rectSeguimiento.width-30,ind + 12, 12, 13), string.Empty, "BtBorrar"))
 			{
 				listaCuestionarioActual=seguimientoList;
-                cuestionarioActual = dat as Cuestionario;
+                cuestionarioActual = dat;
 				boolBorrandoCuestionario =true;
                 break;
             }
@@ -784,22 +784,22 @@ public class MainScript : MonoBehaviour
 				// ones.
 				if (encontrado && GUI.Button(new Rect(25 + act, 170, 10, 11), string.Empty, "BtIzqda"))
 				{
-					sesionList.Remove(dat as Modulo);
+					sesionList.Remove(dat);
 					// The move works on list positions (num), not on columns, so it can swap an
 					// enabled module with a disabled neighbour to its right.
-					sesionList.Insert(num-1, dat as Modulo);
+					sesionList.Insert(num-1, dat);
 					break;
 				}
 				if (num < sesionList.Count-1 && GUI.Button(new Rect(20 + act + 80, 170, 10, 11), string.Empty,"BtDcha"))
 				{
-					sesionList.Remove(dat as Modulo);
-					sesionList.Insert(num+1, dat as Modulo);
+					sesionList.Remove(dat);
+					sesionList.Insert(num+1, dat);
 					break;
 				}
 				if (GUI.Button(new Rect(20 + act + 80, desIncIzq+tamIndModulo+tamIncDcha, 12, 13), string.Empty, "BtBorrar"))
 				{
 					listaModuloActual=sesionList;
-					moduloActual=dat as Modulo;
+					moduloActual=dat;
 					boolBorrandoModulo =true;
 					break;
 				}
@@ -861,7 +861,7 @@ public class MainScript : MonoBehaviour
 				if (dat.IsEnabled() && GUI.Button(new Rect(55, j, 12, 13), string.Empty, "BtBorrar"))
 				{
 					listaCuestionarioActual=dat.preList;
-					cuestionarioActual=d as Cuestionario;
+					cuestionarioActual=d;
 					boolBorrandoCuestionario =true;
 					// break stops only the inner loop over preList. The outer module loop
 					// continues drawing.
@@ -921,7 +921,7 @@ public class MainScript : MonoBehaviour
 				if (dat.IsEnabled() && GUI.Button(new Rect(55, j, 12, 13), string.Empty, "BtBorrar"))
 				{
 					listaCuestionarioActual=dat.postList;
-					cuestionarioActual=d as Cuestionario;
+					cuestionarioActual=d;
 					boolBorrandoCuestionario =true;
 					break;
 				}
@@ -974,20 +974,20 @@ public class MainScript : MonoBehaviour
 			{
 				if (encontrado && GUI.Button(new Rect(25 + act, 165, 10, 11), string.Empty, "BtIzqda"))
 				{
-					sesionList0.Remove(dat as Modulo);
-					sesionList0.Insert(num-1, dat as Modulo);
+					sesionList0.Remove(dat);
+					sesionList0.Insert(num-1, dat);
 					break;
 				}
 				if (num < sesionList0.Count-1 && GUI.Button(new Rect(20 + act + 80, 165, 10, 11), string.Empty,"BtDcha"))
 				{
-					sesionList0.Remove(dat as Modulo);
-					sesionList0.Insert(num+1, dat as Modulo);
+					sesionList0.Remove(dat);
+					sesionList0.Insert(num+1, dat);
 					break;
 				}
 				if (GUI.Button(new Rect(20 + act + 80, desIncIzq+tamIndModulo+tamIncDcha, 12, 13), string.Empty, "BtBorrar"))
 				{
 					listaModuloActual=sesionList0;
-					moduloActual=dat as Modulo;
+					moduloActual=dat;
 					boolBorrandoModulo =true;
 					break;
 				}
