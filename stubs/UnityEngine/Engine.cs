@@ -10,10 +10,6 @@ namespace UnityEngine
 	{
 	}
 
-	public static class Random
-	{
-	}
-
 	public class Component : Object
 	{
 		internal GameObject gameObject;
