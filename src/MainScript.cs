@@ -194,12 +194,11 @@ public class MainScript : MonoBehaviour
 				}
 				else if (rectModulosSesion.Contains(new Vector2(Input.mousePosition.x, screenSize.y - Input.mousePosition.y)) && sesionList.Count>0)
 				{
-					Vector3 v3 = Input.mousePosition;
 					
 					//Obtengo el valor x con la posicion donde se ha soltado el raton, le resto el rectangulo en el que estan los modulos de la primera sesion,
 					//ajusto la posicion con respecto al scroll, y divido entre el tamanyo de cada modulo, el valor resultante será a cual de los modulos se esta señalando
 					
-					float pos = v3.x - rectModulosSesion.x;
+					float pos = Input.mousePosition.x - rectModulosSesion.x;
 					pos += scrollModulosSesion.x;
 					// The drop column is the mouse x plus the horizontal scroll, divided by 125,
 					// the spacing DrawModulosSesion gives each module. Example: mouse x 700,
@@ -806,13 +805,11 @@ public class MainScript : MonoBehaviour
 			//PrePost
 			if (dat.IsEnabled())
 			{
-				Rect rPre;
-				rPre=new Rect(30 + act, desIncIzq, 80, tamIndModulo);
-				Rect rPru;
+				Rect rPre=new Rect(30 + act, desIncIzq, 80, tamIndModulo);
 				// rPre is in scroll-view coordinates. rPru maps it to the screen by adding the
 				// window origin and the 20px scroll-view y offset. Horizontal scroll is not added,
 				// so the highlight matches only while unscrolled.
-				rPru = new Rect(rectModulosSesion.x + rPre.x, rectModulosSesion.y + rPre.y + 20, rPre.width, rPre.height);
+				Rect rPru = new Rect(rectModulosSesion.x + rPre.x, rectModulosSesion.y + rPre.y + 20, rPre.width, rPre.height);
 				if (selectedCuestionario != null)
 				{
 					if (rPru.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))

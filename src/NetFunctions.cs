@@ -117,9 +117,7 @@ public class NetFunctions : MonoBehaviour {
                 continue;
             }
 
-            Modulo mod1 = new Modulo(iModId, iModAux[1], iModAux[2], true);
-
-            scrMain.AddModule(mod1);
+            scrMain.AddModule(new Modulo(iModId, iModAux[1], iModAux[2], true));
         }
     }
 
@@ -158,9 +156,7 @@ public class NetFunctions : MonoBehaviour {
                 continue;
             }
 
-            Cuestionario cues1 = new Cuestionario(iQuestId, iQuestAux[1], iQuestAux[2], false);
-
-            scrMain.AddCuestion(cues1);
+            scrMain.AddCuestion(new Cuestionario(iQuestId, iQuestAux[1], iQuestAux[2], false));
         }
     }
 
