@@ -806,13 +806,13 @@ public class MainScript : MonoBehaviour
 			if (dat.IsEnabled())
 			{
 				Rect rPre=new Rect(30 + act, desIncIzq, 80, tamIndModulo);
-				// rPre is in scroll-view coordinates. rPru maps it to the screen by adding the
+				// rPre is in scroll-view coordinates. rPreScreen maps it to the screen by adding the
 				// window origin and the 20px scroll-view y offset. Horizontal scroll is not added,
 				// so the highlight matches only while unscrolled.
-				Rect rPru = new Rect(rectModulosSesion.x + rPre.x, rectModulosSesion.y + rPre.y + 20, rPre.width, rPre.height);
+				Rect rPreScreen = new Rect(rectModulosSesion.x + rPre.x, rectModulosSesion.y + rPre.y + 20, rPre.width, rPre.height);
 				if (selectedCuestionario != null)
 				{
-					if (rPru.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
+					if (rPreScreen.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
 					{
 						Color c= GUI.backgroundColor;
 						GUI.backgroundColor = new Color(1f, 1f, 1f, 0.4f); 
@@ -868,10 +868,10 @@ public class MainScript : MonoBehaviour
 			if (dat.IsEnabled())
 			{
 				Rect rPost = new Rect(30 + act,desIncIzq+tamIndModulo+tam+2*tamIncDcha-10, 80, tamIndModulo);
-				Rect rPruPost = new Rect(rectModulosSesion.x + rPost.x, rectModulosSesion.y + rPost.y+20, rPost.width, rPost.height);
+				Rect rPostScreen = new Rect(rectModulosSesion.x + rPost.x, rectModulosSesion.y + rPost.y+20, rPost.width, rPost.height);
 				if (selectedCuestionario != null)
 				{
-					if (rPruPost.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
+					if (rPostScreen.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
 					{
 						Color c = GUI.backgroundColor;
 						GUI.backgroundColor = new Color(1f, 1f, 1f, 0.4f);

@@ -181,28 +181,28 @@ public class NetFunctions : MonoBehaviour {
         // Leemos cuestionarios de la pre-sesion, que siempre está puesta
         string[] tok = strMod[0].Split(';');
         foreach (string dat in tok) {
-            string[] iModAux = dat.Split(',');
-            if (iModAux.Length == 0) {
+            string[] iQuestAux = dat.Split(',');
+            if (iQuestAux.Length == 0) {
                 continue;
             }
             // Each entry is "id,type,value". "12,T,30" gives iTipo 0 and strValor "30", while
             // "12,S,-1" gives iTipo 1 with toggleSiempre set. Any type letter other than "T"
             // counts as yes/no.
-            Cuestionario cues1 = scrMain.GetCuestionario(iModAux[0]);
+            Cuestionario cues1 = scrMain.GetCuestionario(iQuestAux[0]);
             if (cues1 != null) {
                 // A new Cuestionario is built from the catalogue entry's id and names, so settings
                 // written on it stay off the catalogue entry.
                 Cuestionario cuest = new Cuestionario(cues1.iID, cues1.longName, cues1.shortName, false);
-                if (iModAux.Length > 1) {
-                    if (iModAux[1] == "T") {
+                if (iQuestAux.Length > 1) {
+                    if (iQuestAux[1] == "T") {
                         cuest.iTipo = 0;
                     }
                     else {
                         cuest.iTipo = 1;
                     }
                 }
-                if (iModAux.Length > 2) {
-                    cuest.strValor = iModAux[2];
+                if (iQuestAux.Length > 2) {
+                    cuest.strValor = iQuestAux[2];
                     if (cuest.strValor == "-1") {
                         cuest.toggleSiempre = true;
                     }
@@ -261,18 +261,18 @@ public class NetFunctions : MonoBehaviour {
 
 
             // PreModulo#IdModulo#PostModulo
-            string[] iModAux = datMod[0].Split(',');
-            foreach (string idMod in iModAux) {
-                Cuestionario cues1 = scrMain.GetCuestionario(idMod);
+            string[] iQuestAux = datMod[0].Split(',');
+            foreach (string idQuest in iQuestAux) {
+                Cuestionario cues1 = scrMain.GetCuestionario(idQuest);
                 if (cues1 != null) {
                     Cuestionario cuest = new Cuestionario(cues1.iID, cues1.longName, cues1.shortName, false);
                     mod2.AddPre(cuest);
                 }
             }
 
-            iModAux = datMod[2].Split(',');
-            foreach (string idMod in iModAux) {
-                Cuestionario cues1 = scrMain.GetCuestionario(idMod);
+            iQuestAux = datMod[2].Split(',');
+            foreach (string idQuest in iQuestAux) {
+                Cuestionario cues1 = scrMain.GetCuestionario(idQuest);
                 if (cues1 != null) {
                     Cuestionario cuest = new Cuestionario(cues1.iID, cues1.longName, cues1.shortName, false);
                     mod2.AddPost(cuest);
@@ -302,23 +302,23 @@ public class NetFunctions : MonoBehaviour {
         // Follow-up entries use the same id,type,value layout, but a value of "-1" stays plain
         // text and does not set toggleSiempre.
         foreach (string dat in tok) {
-            string[] iModAux = dat.Split(',');
-            if (iModAux.Length == 0) {
+            string[] iQuestAux = dat.Split(',');
+            if (iQuestAux.Length == 0) {
                 continue;
             }
-            Cuestionario cues1 = scrMain.GetCuestionario(iModAux[0]);
+            Cuestionario cues1 = scrMain.GetCuestionario(iQuestAux[0]);
             if (cues1 != null) {
                 Cuestionario cuest = new Cuestionario(cues1.iID, cues1.longName, cues1.shortName, false);
-                if (iModAux.Length > 1) {
-                    if (iModAux[1] == "T") {
+                if (iQuestAux.Length > 1) {
+                    if (iQuestAux[1] == "T") {
                         cuest.iTipo = 0;
                     }
                     else {
                         cuest.iTipo = 1;
                     }
                 }
-                if (iModAux.Length > 2) {
-                    cuest.strValor = iModAux[2];
+                if (iQuestAux.Length > 2) {
+                    cuest.strValor = iQuestAux[2];
 
                 }
                 scrMain.seguimientoList.Add(cuest);
@@ -331,23 +331,23 @@ public class NetFunctions : MonoBehaviour {
         tok = strMod[5].Split(';');
         // Post-session entries mirror the pre-session section, including the "-1" toggle.
         foreach (string dat in tok) {
-            string[] iModAux = dat.Split(',');
-            if (iModAux.Length == 0) {
+            string[] iQuestAux = dat.Split(',');
+            if (iQuestAux.Length == 0) {
                 continue;
             }
-            Cuestionario cues1 = scrMain.GetCuestionario(iModAux[0]);
+            Cuestionario cues1 = scrMain.GetCuestionario(iQuestAux[0]);
             if (cues1 != null) {
                 Cuestionario cuest = new Cuestionario(cues1.iID, cues1.longName, cues1.shortName, false);
-                if (iModAux.Length > 1) {
-                    if (iModAux[1] == "T") {
+                if (iQuestAux.Length > 1) {
+                    if (iQuestAux[1] == "T") {
                         cuest.iTipo = 0;
                     }
                     else {
                         cuest.iTipo = 1;
                     }
                 }
-                if (iModAux.Length > 2) {
-                    cuest.strValor = iModAux[2];
+                if (iQuestAux.Length > 2) {
+                    cuest.strValor = iQuestAux[2];
                     if (cuest.strValor == "-1") {
                         cuest.toggleSiempre = true;
                     }
