@@ -141,8 +141,8 @@ public class NetFunctions : MonoBehaviour {
     /// non-numeric id skips the entry.
     /// </summary>
     public void ReadQuestions(string data) {
-        string[] strMod = data.Split(';');
-        foreach (string dat in strMod) {
+        string[] strQuest = data.Split(';');
+        foreach (string dat in strQuest) {
             // iQuestId,longName,shortName
             string[] iQuestAux = dat.Split(',');
             if (iQuestAux.Length != 3) {
@@ -171,15 +171,15 @@ public class NetFunctions : MonoBehaviour {
         Debug.Log("Leemos: "+data);
 
         // Separamos cada tarea por '%'
-        string[] strMod = data.Split('%');
+        string[] strTareas = data.Split('%');
 
         // Si no hay ninguna tarea, acabamos
-        if (strMod.Length == 0) {
+        if (strTareas.Length == 0) {
             return;
         }
 
         // Leemos cuestionarios de la pre-sesion, que siempre está puesta
-        string[] tok = strMod[0].Split(';');
+        string[] tok = strTareas[0].Split(';');
         foreach (string dat in tok) {
             string[] iQuestAux = dat.Split(',');
             if (iQuestAux.Length == 0) {
@@ -210,11 +210,11 @@ public class NetFunctions : MonoBehaviour {
                 scrMain.preSesionList.Add(cuest);
             }
         }
-        if (strMod.Length == 1) {
+        if (strTareas.Length == 1) {
             return;
         }
         // Leemos la pre-lista
-        tok = strMod[1].Split(';');
+        tok = strTareas[1].Split(';');
         foreach (string dat in tok) {
             // The pre list holds bare ids, so each ';' piece is looked up whole.
             Cuestionario cues1 = scrMain.GetCuestionario(dat);
@@ -223,12 +223,12 @@ public class NetFunctions : MonoBehaviour {
                 scrMain.preList.Add(cuest);
             }
         }
-        if (strMod.Length == 2) {
+        if (strTareas.Length == 2) {
             return;
         }
 
         // Leemos los módulos
-        tok = strMod[2].Split('$');
+        tok = strTareas[2].Split('$');
         // Counts only modules found in the catalogue, so the n-th recognised module takes the n-th
         // state; an unknown module id does not use up a state.
         int iEnabledModulo = 0;
@@ -282,11 +282,11 @@ public class NetFunctions : MonoBehaviour {
 
             scrMain.sesionList.Add(mod2);
         }
-        if (strMod.Length == 3) {
+        if (strTareas.Length == 3) {
             return;
         }
         // Leemos post-lista
-        tok = strMod[3].Split(';');
+        tok = strTareas[3].Split(';');
         foreach (string dat in tok) {
             Cuestionario cues1 = scrMain.GetCuestionario(dat);
             if (cues1 != null) {
@@ -294,11 +294,11 @@ public class NetFunctions : MonoBehaviour {
                 scrMain.postList.Add(cuest);
             }
         }
-        if (strMod.Length == 4) {
+        if (strTareas.Length == 4) {
             return;
         }
         // Leemos cuestionarios de seguimiento
-        tok = strMod[4].Split(';');
+        tok = strTareas[4].Split(';');
         // Follow-up entries use the same id,type,value layout, but a value of "-1" stays plain
         // text and does not set toggleSiempre.
         foreach (string dat in tok) {
@@ -324,11 +324,11 @@ public class NetFunctions : MonoBehaviour {
                 scrMain.seguimientoList.Add(cuest);
             }
         }
-        if (strMod.Length == 5) {
+        if (strTareas.Length == 5) {
             return;
         }
         // Leemos cuestionarios de la post-sesion, que siempre está puesta
-        tok = strMod[5].Split(';');
+        tok = strTareas[5].Split(';');
         // Post-session entries mirror the pre-session section, including the "-1" toggle.
         foreach (string dat in tok) {
             string[] iQuestAux = dat.Split(',');
@@ -355,12 +355,12 @@ public class NetFunctions : MonoBehaviour {
                 scrMain.postSesionList.Add(cuest);
             }
         }
-        if (strMod.Length == 6) {
+        if (strTareas.Length == 6) {
             return;
         }
         
         // Leemos los módulos
-        tok = strMod[6].Split(',');
+        tok = strTareas[6].Split(',');
         // Here each comma piece is a module id, optionally followed by "#0", which disables that
         // module; without the suffix it stays enabled.
         foreach (string dat in tok) {
